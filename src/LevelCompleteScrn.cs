@@ -70,7 +70,7 @@ public class LevelCompleteScrn : MonoBehaviour
     void RestartScene()
     {
         restartInProgress = false;
-        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 
 
@@ -94,7 +94,7 @@ public class LevelCompleteScrn : MonoBehaviour
     void MainMenuScene()
     {
         restartInProgress = false;
-        SceneManager.LoadScene("MainMenu");
+        UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenu");
     }
 
     public void Next(ButtonFlicker bf)
@@ -116,7 +116,7 @@ public class LevelCompleteScrn : MonoBehaviour
     void NextLevel()
     {
 
-        SceneManager.LoadScene("CharacterSelection");
+        UnityEngine.SceneManagement.SceneManager.LoadScene("CharacterSelection");
         restartInProgress = false;
   
     }

@@ -42,6 +42,6 @@ public class MainMenuPanel : MonoBehaviour
     void RestartScene()
     {
         restartInProgress = false;
-        SceneManager.LoadScene("CharacterSelection");
+        UnityEngine.SceneManagement.SceneManager.LoadScene("CharacterSelection");
     }
 }

@@ -125,7 +125,7 @@ public class MenuManager : MonoBehaviour
 
     public void LoadNextLevel()
     {
-        SceneManager.LoadScene("CharacterSelection");
+        UnityEngine.SceneManagement.SceneManager.LoadScene("CharacterSelection");
     }
 
     public void PlayButtonSoundNext()

@@ -43,7 +43,7 @@ using UnityEngine.SceneManagement;
         {
             if (!string.IsNullOrEmpty(loadLevelOnExit))
             {
-                SceneManager.LoadSceneAsync(loadLevelOnExit);
+                UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(loadLevelOnExit);
             }
             else
             {
@@ -85,7 +85,7 @@ using UnityEngine.SceneManagement;
 
         void BackScreen()
         {
-            SceneManager.LoadSceneAsync("MainMenu");
+            UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("MainMenu");
             // The flag is static, so it outlives this scene, and Start resets it on the next
             // visit.
             MissionSelectionBackClick = true;

@@ -60,7 +60,7 @@ public class PausedScreen : MonoBehaviour
     void RestartScene()
     {
         restartInProgress = false;
-        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 
 
@@ -83,6 +83,6 @@ public class PausedScreen : MonoBehaviour
     void MainMenuScene()
     {
         restartInProgress = false;
-        SceneManager.LoadScene("MainMenu");
+        UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenu");
     }
 }

@@ -210,6 +210,6 @@ public class Tutorial : MonoBehaviour
     void MainMenuScene()
     {
         PlayerPrefs.SetInt("2ndModeTut", 1);
-        SceneManager.LoadScene("CharacterSelection");
+        UnityEngine.SceneManagement.SceneManager.LoadScene("CharacterSelection");
     }
 }
