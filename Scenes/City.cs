@@ -36,6 +36,8 @@ namespace Scenes
             c.states.Add(State("punch", "Punch", null, 0.6f, (0.55f, "PunchComplete")).Swinging("Hand", 0.15f, 0.4f));
             c.states.Add(State("baseball_strike", "BatStrike", null, 1f, (0.25f, "BatStrike"), (0.9f, "batstrikecomplete")).Swinging(Wrist, 0.3f, 0.6f));
             c.states.Add(State("PickUp", null, "PickUp", 2f, (0.3f, "pickupobjectThrowFnc"), (1.9f, "Throwcomplete")));
+            // An attack starts at once from any state; being hit waits for the current move to end.
+            c.states.ForEach(s => s.fromAnyState = true);
             c.states.Add(State("Hit", "Hit", null, 0.5f));
             AnimatorState death = State("Death", null, "Death", 1f);
             death.loop = death.fromAnyState = true;

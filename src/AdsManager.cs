@@ -92,6 +92,17 @@ public class AdsManager : MonoBehaviour {
         InitializeHeyzapAd();
     }
 
+    public void LoadCharBoostAds()
+    {
+        if (PlayerPrefs.GetInt("RemoveAds", 0) == 0)
+        {
+            if (!ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.Default))
+            {
+                ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.Default);
+            }
+        }
+    }
+
     public void InitialzeAdmobSmartBannerAtBottom()
     {
         if (PlayerPrefs.GetInt("RemoveAds") == 0)

@@ -62,7 +62,6 @@ public class LevelCompleteScrn : MonoBehaviour
                 bf.StartButtonFlicker();
             }
             fader.Fade(UIFader.FADE.FadeOut, 0.5f, 0.5f);
-            PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level") - 1);
             Invoke("RestartScene", 1f);
         }
     }

@@ -38,7 +38,7 @@ public class MenuManager : MonoBehaviour
 
         settings = Resources.Load("GameSettings", typeof(GameSettings)) as GameSettings;
         Time.timeScale = settings.timeScale;
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        if (PlayerPrefs.GetFloat("Sound") == 1)
         {
             SoundOFf.SetActive(true);
             SGreen.SetActive(true);
@@ -61,7 +61,7 @@ public class MenuManager : MonoBehaviour
         // This block runs after the Sound block and overwrites MusicVolume. With Sound 1 and Music
         // 0 it ends at 0, and with Sound 0 and Music 1 it ends at 0.7, though the listener volume
         // of 0 still mutes everything.
-        if (PlayerPrefs.GetInt("Music") == 1)
+        if (PlayerPrefs.GetFloat("Music") == 1)
         {
             MusicOFF.SetActive(true);
             MGreen.SetActive(true);
@@ -94,7 +94,7 @@ public class MenuManager : MonoBehaviour
     /// </summary>
     public void OnPressSoundOnButton()
     {
-        PlayerPrefs.SetInt("Sound", 1);
+        PlayerPrefs.SetFloat("Sound", 1);
         settings.SFXVolume = 1f;
         settings.MusicVolume = 0.7f;
         AudioListener.volume = 1;
@@ -102,14 +102,14 @@ public class MenuManager : MonoBehaviour
     public void OnPressSoundOffButton()
     {
 
-        PlayerPrefs.SetInt("Sound", 0);
+        PlayerPrefs.SetFloat("Sound", 0);
         settings.SFXVolume = 0f;
         settings.MusicVolume = 0f;
         AudioListener.volume = 0;
     }
     public void OnPressMusicOnButton()
     {
-        PlayerPrefs.SetInt("Music", 1);
+        PlayerPrefs.SetFloat("Music", 1);
 
         settings.MusicVolume = 0.7f;
         Music.SetActive(true);
@@ -117,7 +117,7 @@ public class MenuManager : MonoBehaviour
     public void OnPressMusicOffButton()
     {
 
-        PlayerPrefs.SetInt("Music", 0);
+        PlayerPrefs.SetFloat("Music", 0);
         settings.MusicVolume = 0f;
         Music.SetActive(false);
     }

@@ -44,12 +44,11 @@ public class PlayerMovement3 : MonoBehaviour {
                 batcheck   = 
                 IsCrack    = 
                 InAir      =
-                DeathCheck     =
 	                   IsHit =
                 CameraPosition = 
               ObjectThrow = PlayerAttack = ObjectMove = false;
-        // The sound flags start true so the first punch, kick and hit play audio.
-        IsJumpMark = IsPunchSound = IsKickSound = audiocheck = true;
+        // The sound flags start true so the first punch, kick and hit play audio, and DeathCheck so that death fires once.
+        IsJumpMark = IsPunchSound = IsKickSound = audiocheck = DeathCheck = true;
         PlayerAnimator = GetComponent<Animator>();
         PlayeRigidbody = GetComponent<Rigidbody>();       
         Camerascript = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<v3rdPersonCamera>();
@@ -72,6 +71,7 @@ public class PlayerMovement3 : MonoBehaviour {
             Camerascript.defaultDistance = 2.7f;
             Camerascript.height = 1.5f;
         }
+        if (!PlayerAnimator.GetBool("IsGrounded")) InAir = true;
         // A landing is detected on the first grounded frame after InAir was set.
         if (PlayerAnimator.GetBool("IsGrounded")== true && InAir == true)
         {
@@ -113,7 +113,7 @@ public class PlayerMovement3 : MonoBehaviour {
             PlayerHealth -= 2;
             IsHit = false;
         }
-        // Death fires only while DeathCheck is true, and Start sets it false.
+        // Death fires only while DeathCheck is true, so once.
         if (PlayerHealth <= 0 && DeathCheck == true)
         {     
              PlayerAnimator.SetBool("Death",true);

@@ -1,4 +1,4 @@
-// Stand-ins for the ad networks that AdsManager calls: Google Mobile Ads (AdMob), Unity Ads and Heyzap.
+// Stand-ins for the ad networks that AdsManager calls: Google Mobile Ads (AdMob), Unity Ads, Heyzap and Chartboost.
 // No network is reached. Each logs what it shows; an ad is ready once the project has asked for one and is
 // used up when shown. Nothing here sets the RemoveAds pref.
 using UnityEngine;
@@ -128,6 +128,29 @@ namespace Heyzap
             if (!available) return;
             available = false;
             Engine.Log("[ad] Heyzap video shown");
+        }
+    }
+}
+
+// Stand-in for the Chartboost SDK's interstitial cache: it keeps which locations hold a cached ad and logs each caching.
+namespace ChartboostSDK
+{
+    public class CBLocation
+    {
+        readonly string name;
+        CBLocation(string name) { this.name = name; }
+        public static CBLocation Default => new CBLocation("Default");
+        public override string ToString() => name;
+    }
+
+    public static class Chartboost
+    {
+        static System.Collections.Generic.HashSet<string> cached = new System.Collections.Generic.HashSet<string>();
+        public static bool hasInterstitial(CBLocation location) => cached.Contains(location.ToString());
+        public static void cacheInterstitial(CBLocation location)
+        {
+            cached.Add(location.ToString());
+            Engine.Log("[ad] Chartboost interstitial cached at " + location);
         }
     }
 }
