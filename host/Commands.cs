@@ -76,7 +76,13 @@ public class Commands
         if (target == null) { Say("walk: no " + name); return; }
         for (int i = 0; i < 60 * 30; i++)
         {
-            if (!target || !target.activeInHierarchy || Touching(player, target)) { Input.Stick(0f, 0f); Say("walk: reached " + name); return; }
+            if (!target || !target.activeInHierarchy || Touching(player, target))
+            {
+                Input.Stick(0f, 0f);
+                Frames(1);
+                Say("walk: reached " + name);
+                return;
+            }
             Vector3 d = (target.transform.position - player.transform.position);
             Vector3 dir = new Vector3(d.x, 0f, d.z).normalized;
             Input.Stick(dir.x, dir.z);
