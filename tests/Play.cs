@@ -55,6 +55,14 @@ public class Play
         return log.ToString().Substring(start);
     }
 
+    // Runs a call of the test's own and gives what it printed.
+    public string Do(Action call)
+    {
+        int start = log.GetStringBuilder().Length;
+        call();
+        return log.ToString().Substring(start);
+    }
+
     public string Run(string[] first, params string[] then) => Run(first.Concat(then).ToArray());
 
     public static string Pref(string key) => Engine.Prefs.FirstOrDefault(p => p.StartsWith(key + "="))?.Substring(key.Length + 1);
