@@ -14,7 +14,7 @@ public class MenuTests
         Assert.Contains("[scene] MainMenu", game.Run("wait 0.2"));
         string later = game.Run("click Play", "click City", "click Level1", "wait 1.2", "look");
         Assert.Contains("objects: AdsManager, Player", later);
-        Assert.Single(Engine.Objects.Where(o => o.GetComponent<AdsManager>() != null));
+        Assert.Single(Engine.Objects, o => o.GetComponent<AdsManager>() != null);
         Assert.DoesNotContain("AdMob started", later);
     }
 
