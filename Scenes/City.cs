@@ -176,21 +176,13 @@ namespace Scenes
             sm.MusicOff = Button("MusicOff", pause, sm.MusicOffButtonFnc, () => sm.MusicOff.SetActive(false), () => sm.MusicOn.SetActive(true));
 
             GameObject passed = gm.LevelPassedPanel = Panel("PassedPanel", canvas);
-            gm.LCEnemyKillTxt = Label("Kills", passed);
-            gm.LCSwagTxt = Label("Reward", passed);
-            gm.LCPDamageText = Label("Damage", passed);
-            gm.LCCashText = Label("Score", passed);
-            gm.LCTotalCash = Label("TotalCash", passed);
+            (gm.LCEnemyKillTxt, gm.LCSwagTxt, gm.LCPDamageText, gm.LCCashText, gm.LCTotalCash) = Figures(passed);
             Button("Next", passed, gm.UntiyHeyzapAdmobStartVideoFnc, gm.NextButtonFnc);
             Button("MainMenu", passed, gm.UntiyHeyzapAdmobStartVideoFnc, gm.MainMenuButtonFnc);
             Button("Restart", passed, gm.UntiyHeyzapAdmobStartVideoFnc, gm.RestartLevelButtonFnc);
 
             GameObject failed = gm.LevelFailedPanel = Panel("FailedPanel", canvas);
-            gm.LFEnemyKillTxt = Label("Kills", failed);
-            gm.LFSwagTxt = Label("Reward", failed);
-            gm.LFPDamageText = Label("Damage", failed);
-            gm.LFCashText = Label("Score", failed);
-            gm.LFTotalCash = Label("TotalCash", failed);
+            (gm.LFEnemyKillTxt, gm.LFSwagTxt, gm.LFPDamageText, gm.LFCashText, gm.LFTotalCash) = Figures(failed);
             Button("Restart", failed, gm.HeyzapUnityAdmobStartVideoFnc, gm.RestartLevelButtonFnc);
             Button("MainMenu", failed, gm.HeyzapUnityAdmobStartVideoFnc, gm.MainMenuButtonFnc);
 
@@ -236,6 +228,10 @@ namespace Scenes
                 if (n == 3) sm.batposition = Obj("BatMarker", level, z: -10f);
             }
         }
+
+        // The figures of a level-end panel.
+        static (Text, Text, Text, Text, Text) Figures(GameObject panel) =>
+            (Label("Kills", panel), Label("Reward", panel), Label("Damage", panel), Label("Score", panel), Label("TotalCash", panel));
 
         static GameObject Ring(string name, GameObject level, float radius, float degrees)
         {
