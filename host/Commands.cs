@@ -27,18 +27,24 @@ public class Commands
         if (p.Length == 0 || p[0].StartsWith("#")) return;
         Say("> " + line.Trim());
         string arg = p.Length > 1 ? p[1].Trim() : "";
-        switch (p[0])
+        try { Do(p[0], arg); }
+        catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) { Say(p[0] + ": cannot read \"" + arg + "\""); }
+    }
+
+    void Do(string command, string arg)
+    {
+        switch (command)
         {
             case "wait": Frames((int)Math.Round(Number(arg) * 30)); break;
             case "click": Click(arg); break;
             case "key": Input.Press(Enum.Parse<KeyCode>(arg, true)); Frames(1); break;
             case "stick": Input.Stick(Number(arg.Split(' ')[0]), Number(arg.Split(' ')[1])); break;
             case "walk": Walk(arg); break;
-            case "show": case "hide": ShowOrHide(p[0] == "show", arg); break;
+            case "show": case "hide": ShowOrHide(command == "show", arg); break;
             case "look": Look(); break;
             case "prefs": foreach (string pref in Engine.Prefs) Say(pref); break;
             case "quit": quit = true; break;
-            default: Say("unknown command: " + p[0]); break;
+            default: Say("unknown command: " + command); break;
         }
     }
 
@@ -71,6 +77,7 @@ public class Commands
     static void Walk(string name)
     {
         GameObject player = Player;
+        if (player == null) { Say("walk: no player in this scene"); return; }
         GameObject target = Engine.Objects.Where(o => o.name == name && o.activeInHierarchy)
             .OrderBy(o => Vector3.Distance(o.transform.position, player.transform.position)).FirstOrDefault();
         if (target == null) { Say("walk: no " + name); return; }
