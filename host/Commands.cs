@@ -68,9 +68,8 @@ public class Commands
 
     static bool Touching(GameObject a, GameObject b)
     {
-        Collider[] theirs = b.GetComponents<Collider>();
-        if (theirs.Length == 0) return Vector3.Distance(a.transform.position, b.transform.position) < 1f;
-        return a.GetComponents<Collider>().Any(c => theirs.Any(t => Vector3.Distance(c.transform.position + c.center, t.transform.position + t.center) < c.radius + t.radius));
+        if (b.GetComponents<Collider>().Length == 0) return Vector3.Distance(a.transform.position, b.transform.position) < 1f;
+        return a.GetComponents<Collider>().Any(c => Physics.OverlapSphere(c.transform.position + c.center, c.radius).Any(t => t.gameObject == b));
     }
 
     // Steers the joystick toward the nearest active object of that name until the player reaches it.
@@ -127,12 +126,8 @@ public class Commands
             Say("music: " + s.clip.name + " at " + Text(s.heardVolume));
     }
 
-    static string StateName(Animator a)
-    {
-        foreach (string s in new[] { "kick", "punch", "baseball_strike", "PickUp", "Hit", "Death" })
-            if (a.GetCurrentAnimatorStateInfo(0).IsName(s)) return "state " + s;
-        return "state Idle";
-    }
+    static string StateName(Animator a) =>
+        "state " + (a.runtimeAnimatorController.states.FirstOrDefault(s => a.GetCurrentAnimatorStateInfo(0).IsName(s.name))?.name ?? "Idle");
 
     static void Ui(Transform t, string indent)
     {
