@@ -33,6 +33,7 @@ public class Commands
 
     void Do(string command, string arg)
     {
+        if (command is "click" or "key" or "walk" or "show" or "hide" or "look") Engine.StartPending();
         switch (command)
         {
             case "wait": Frames((int)Math.Round(Number(arg) * 30)); break;

@@ -39,8 +39,9 @@ public class MenuTests
     public void MainMenuSoundAndMusicTogglesFollowAndStoreThePrefs()
     {
         Play game = new Play(("LevelNo", 1), ("Music", 0f), ("Sound", 1f));
-        string shown = game.Run("wait 2.1", "look");
+        string shown = game.Run("wait 2.0667", "look");
         Assert.Contains("MusicOn [button]", shown);
+        Assert.DoesNotContain("MusicOff [button]", shown);
         Assert.Contains("SoundOff [button]", shown);
         Assert.Contains("music: MenuMusic at 0", shown);
         shown = game.Run("click MusicOn", "click SoundOff", "look");
