@@ -170,6 +170,7 @@ namespace Scenes
             Button("Resume", pause, gm.ResumeButtonFnc, () => pause.SetActive(false));
             Button("Restart", pause, gm.RestartLevelButtonFnc);
             Button("MainMenu", pause, gm.MainMenuButtonFnc);
+            Button("Rate", pause, sm.RateUSLink);
             sm.SoundOn = Button("SoundOn", pause, sm.SoundOnButtonFnc, () => sm.SoundOn.SetActive(false), () => sm.SoundOff.SetActive(true));
             sm.SoundOff = Button("SoundOff", pause, sm.SoundOffButtonFnc, () => sm.SoundOff.SetActive(false), () => sm.SoundOn.SetActive(true));
             sm.MusicOn = Button("MusicOn", pause, sm.MusicOnButtonFnc, () => sm.MusicOn.SetActive(false), () => sm.MusicOff.SetActive(true));

@@ -89,6 +89,13 @@ namespace Scenes
             menu.MusicOFF = Button("MusicOff", canvas, menu.OnPressMusicOffButton, () => menu.MusicOFF.SetActive(false), () => menu.MusicOn.SetActive(true),
                 () => menu.MRed.SetActive(true), () => menu.MGreen.SetActive(false), menu.PlayButtonSoundBack);
             Button("Next", canvas, menu.PlayButtonSoundNext, menu.LoadNextLevel);
+            menu.Rateus = "https://play.google.com/store/apps/details?id=com.example.brawlergame";
+            menu.MoreGamesS = "https://play.google.com/store/apps/developer?id=Example+Games";
+            Button("Rate", canvas, menu.RateUS);
+            Button("MoreGames", canvas, menu.MoreGames);
+            Button("Quit", canvas, menu.GameQuit);
+            Button("Ad", canvas, menu.ShowAd);
+            Button("Video", canvas, menu.ShowHeyZapp);
 
             GameObject tap = Panel("TapPanel", canvas, true);
             MainMenuPanel panel = tap.AddComponent<MainMenuPanel>();

@@ -101,11 +101,14 @@ public class LevelEndTests
     [Fact]
     public void PauseResumeRestartAndMainMenu()
     {
-        Play game = Play.Returning(1);
+        Play game = Play.Returning(1, ("RateUS", 0));
         string shown = game.Run(Play.City(1), "wait 5", "click Pause", "wait 2", "look");
         Assert.Contains("scene: City (paused)", shown);
         Assert.Contains("Time: 4:55", shown);
         Assert.DoesNotContain("Map", shown);
+        // Job 31: the pause panel's Rate opens the store and leaves RateUS as it was.
+        Assert.Contains("[url] https://play.google.com/store/apps/details?id=com.example.brawlergame", game.Run("click Rate"));
+        Assert.Equal("0", Play.Pref("RateUS"));
         shown = game.Run("click Resume", "wait 1", "look");
         Assert.Contains("Time: 4:54", shown);
         Assert.Contains("Map", shown);

@@ -25,6 +25,19 @@ public class StreetTests
         Assert.Contains("[scene] CharacterSelection", game.Run("click Street", "wait 1.1", "click TapToStart", "wait 1"));
     }
 
+    // Job 30: the street menu's rate and more-games links, its two ad buttons and quit.
+    [Fact]
+    public void StreetMenuLinksAdsAndQuit()
+    {
+        Play game = new Play(("LevelNo", 1), ("2ndModeTut", 1));
+        string shown = game.Run("wait 2.1", "click Play", "click Street", "wait 1.1", "click Rate", "click MoreGames", "click Ad", "click Video", "click Quit");
+        Assert.Contains("[url] https://play.google.com/store/apps/details?id=", shown);
+        Assert.Contains("[url] https://play.google.com/store/apps/developer?id=", shown);
+        Assert.Contains("[ad] AdMob interstitial shown", shown);
+        Assert.Contains("[ad] Unity Ads video shown", shown);
+        Assert.Contains("[quit]", shown);
+    }
+
     // Job 21: the steps advance on the joystick, crate, barrel, two buttons and weapon; Start saves the tutorial as done.
     [Fact]
     public void TutorialStepsThroughToMissionSelection()
