@@ -23,6 +23,10 @@ namespace Scenes
 
     static class Lay
     {
+        // The store links that the main menu and the street menu set in their inspectors.
+        public const string StoreLink = "https://play.google.com/store/apps/details?id=com.example.brawlergame";
+        public const string MoreGamesLink = "https://play.google.com/store/apps/developer?id=Example+Games";
+
         public static GameObject Obj(string name, GameObject parent = null, float x = 0f, float y = 0f, float z = 0f, bool active = true, string tag = null)
         {
             GameObject go = new GameObject(name);

@@ -18,8 +18,8 @@ namespace Scenes
             gui.gameObject.AddComponent<AudioSource>();
             gui.ButtonClickClip = new AudioClip("Click");
             gui.OtherSoundClip = new AudioClip("OtherClick");
-            gui.RateUS = "https://play.google.com/store/apps/details?id=com.example.brawlergame";
-            gui.MoreGames = "https://play.google.com/store/apps/developer?id=Example+Games";
+            gui.RateUS = StoreLink;
+            gui.MoreGames = MoreGamesLink;
 
             GameObject mode = gui.ModeSelectonPnel = Panel("ModePanel", canvas);
             GameObject levels = gui.LevelSelectionPanl = Panel("LevelSelection", canvas);
@@ -89,8 +89,8 @@ namespace Scenes
             menu.MusicOFF = Button("MusicOff", canvas, menu.OnPressMusicOffButton, () => menu.MusicOFF.SetActive(false), () => menu.MusicOn.SetActive(true),
                 () => menu.MRed.SetActive(true), () => menu.MGreen.SetActive(false), menu.PlayButtonSoundBack);
             Button("Next", canvas, menu.PlayButtonSoundNext, menu.LoadNextLevel);
-            menu.Rateus = "https://play.google.com/store/apps/details?id=com.example.brawlergame";
-            menu.MoreGamesS = "https://play.google.com/store/apps/developer?id=Example+Games";
+            menu.Rateus = StoreLink;
+            menu.MoreGamesS = MoreGamesLink;
             Button("Rate", canvas, menu.RateUS);
             Button("MoreGames", canvas, menu.MoreGames);
             Button("Quit", canvas, menu.GameQuit);
