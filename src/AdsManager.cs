@@ -32,8 +32,13 @@ public class AdsManager : MonoBehaviour {
 
     void Awake()
     {
-        // The newest instance replaces Instance and every copy is kept, so placing this in a scene
-        // that loads more than once leaves several managers running.
+        // Only the first instance is kept, so a scene holding this that loads more than once still
+        // leaves one manager running.
+        if (Instance != null && Instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
         Instance = this;
         DontDestroyOnLoad(gameObject);
     }
@@ -271,11 +276,11 @@ public class AdsManager : MonoBehaviour {
         if (PlayerPrefs.GetInt("RemoveAds") == 0)
         {
 
-            // Rotates ad-network priority over three calls using the AdsTime pref. The counter
-            // only moves on when nothing before the last step shows, because each early return
-            // leaves AdsTime as it is.
+            // Rotates ad-network priority over three calls using the AdsTime pref. Each call moves
+            // the counter on before it shows, so an early return still advances the rotation.
             if (PlayerPrefs.GetInt("AdsTime",0) == 0)
             {
+                PlayerPrefs.SetInt("AdsTime", 1);
                 if (Advertisement.IsReady())
                 {
                     Advertisement.Show();
@@ -286,14 +291,11 @@ public class AdsManager : MonoBehaviour {
                     HZVideoAd.Show();
                     return;
                 }
-                // In step 0, reaching the interstitial call still advances the step, whether or
-                // not an interstitial was loaded.
                 ShowAdmobInterstitial();
-
-                PlayerPrefs.SetInt("AdsTime", 1);
             }
             else if (PlayerPrefs.GetInt("AdsTime") == 1)
             {
+                PlayerPrefs.SetInt("AdsTime", 2);
                 if (Advertisement.IsReady())
                 {
                     Advertisement.Show();
@@ -309,12 +311,10 @@ public class AdsManager : MonoBehaviour {
                     HZVideoAd.Show();
                     return;
                 }
-
-                // Steps 1 and 2 move on only when no network had an ad ready.
-                PlayerPrefs.SetInt("AdsTime", 2);
             }
             else if (PlayerPrefs.GetInt("AdsTime") == 2)
             {
+                PlayerPrefs.SetInt("AdsTime", 0);
                 if (interstitialAd.IsLoaded())
                 {
                     interstitialAd.Show();
@@ -330,8 +330,6 @@ public class AdsManager : MonoBehaviour {
                     HZVideoAd.Show();
                     return;
                 }
-
-                PlayerPrefs.SetInt("AdsTime", 0);
             }
         }
     }
@@ -345,6 +343,7 @@ public class AdsManager : MonoBehaviour {
         {
             if (PlayerPrefs.GetInt("AdsTime", 0) == 0)
             {
+                PlayerPrefs.SetInt("AdsTime", 1);
                 if (Advertisement.IsReady())
                 {
                     Advertisement.Show();
@@ -356,11 +355,10 @@ public class AdsManager : MonoBehaviour {
                     return;
                 }
                 ShowAdmobInterstitial();
-
-                PlayerPrefs.SetInt("AdsTime", 1);
             }
             else if (PlayerPrefs.GetInt("AdsTime") == 1)
             {
+                PlayerPrefs.SetInt("AdsTime", 2);
                 if (Advertisement.IsReady())
                 {
                     Advertisement.Show();
@@ -376,11 +374,10 @@ public class AdsManager : MonoBehaviour {
                     HZVideoAd.Show();
                     return;
                 }
-
-                PlayerPrefs.SetInt("AdsTime", 2);
             }
             else if (PlayerPrefs.GetInt("AdsTime") == 2)
             {
+                PlayerPrefs.SetInt("AdsTime", 0);
                 if (interstitialAd.IsLoaded())
                 {
                     interstitialAd.Show();
@@ -396,8 +393,6 @@ public class AdsManager : MonoBehaviour {
                     HZVideoAd.Show();
                     return;
                 }
-
-                PlayerPrefs.SetInt("AdsTime", 0);
             }
         }
     }
@@ -437,19 +432,22 @@ public class AdsManager : MonoBehaviour {
 
     
     /// <summary>
-    /// With RemoveAds set, bannerView is never created, so callers must not hide a banner that was
-    /// never made.
+    /// With RemoveAds set, or with neither banner flag set, bannerView is never created, and there is
+    /// no banner to hide or show.
     /// </summary>
     public void HideBanner()
     {
-        bannerView.Hide();
+        if (bannerView != null)
+        {
+            bannerView.Hide();
+        }
 
 
     }
 
     public void ShowBanner()
     {
-        if (PlayerPrefs.GetInt("RemoveAds") == 0)
+        if (PlayerPrefs.GetInt("RemoveAds") == 0 && bannerView != null)
         {
             bannerView.Show();
 

@@ -279,7 +279,7 @@ public class GameManager : MonoBehaviour {
 			TimerF ();
 		} else {
 			// The once flag makes sure LevelFailedFnc is scheduled only once, whether the cause is
-			// time running out or health reaching zero.
+			// time running out or health reaching zero, and never once the level is passed.
 			if (once) {
 				Invoke ("LevelFailedFnc", 1.5f);
 				once = false;
@@ -328,6 +328,7 @@ public class GameManager : MonoBehaviour {
 				LCTotalCash.text = "$ " + PlayerPrefs.GetInt ("TotalCash").ToString ();
 				ScoreCountCheck = false;
 			}
+			once = false;
 			GameOver = false;
 		}
 	}
@@ -346,8 +347,8 @@ public class GameManager : MonoBehaviour {
 	{
 		Timer -= Time.deltaTime;
 		// For example, a timer of 125.4 shows "2:5", because seconds are not padded with a zero.
-		minutes = Mathf.Floor(Timer/60);
-		float seconds = Mathf.RoundToInt(Timer%60);
+		minutes = Mathf.RoundToInt(Timer) / 60;
+		float seconds = Mathf.RoundToInt(Timer) % 60;
 		if (GameOver == false && levelfailed == false) {
 			TimeText.text = minutes + ":" + seconds;
 

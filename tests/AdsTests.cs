@@ -22,26 +22,22 @@ public class AdsTests
         Assert.Contains("Heyzap video shown", game.Do(ads.ShowHeyzapVideo));
     }
 
-    // The level-end rotation steps through AdsTime: a step moves on only when it reaches its end.
+    // The level-end rotation steps through AdsTime: each call moves on one step, whatever it shows.
     [Fact]
     public void LevelEndRotationStepsThroughAdsTime()
     {
         Play game = new Play();
         game.Run("wait 1.1");
         AdsManager ads = AdsManager.Instance;
-        var interstitial = (GoogleMobileAds.Api.InterstitialAd)typeof(AdsManager).GetField("interstitialAd", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ads);
-        string[] expected = { "Unity Ads video shown", "Heyzap video shown", "AdMob interstitial shown", "AdMob interstitial shown" };
-        string[] steps = { null, null, "1", "1" };
-        for (int i = 0; i < 4; i++)
+        string[] expected = { "Unity Ads video shown", "AdMob interstitial shown", "Heyzap video shown" };
+        string[] steps = { "1", "2", "0" };
+        for (int i = 0; i < 3; i++)
         {
             Assert.Contains(expected[i], game.Do(ads.LevelFailedAndClearAdsWithOutChartBoost));
             Assert.Equal(steps[i], Play.Pref("AdsTime"));
         }
-        interstitial.Show();
-        Assert.Equal("", game.Do(ads.LevelFailedAndClearAdsWithOutChartBoost));
-        Assert.Equal("2", Play.Pref("AdsTime"));
         Assert.Equal("", game.Do(ads.LevelCompleteAndFailedAdWithChartBoost));
-        Assert.Equal("0", Play.Pref("AdsTime"));
+        Assert.Equal("1", Play.Pref("AdsTime"));
     }
 
     // Nothing loads or shows once RemoveAds is set.
@@ -58,6 +54,7 @@ public class AdsTests
             ads.ShowUnityAd();
             ads.ShowHeyzapVideo();
             ads.ShowBanner();
+            ads.HideBanner();
             ads.PauseAndExitNoButtonFnWithoutChartboost();
             ads.LevelFailedAndClearAdsWithOutChartBoost();
         });

@@ -16,7 +16,7 @@ public class CityTests
         Assert.Contains("scene: City (paused)", shown);
         Assert.Contains("objects: AdsManager, Player, Camera, Music, GameManager, Canvas, L4", shown);
         Assert.Contains("Description: Kill 5 Enemies & Destroy 1 Vehicle", shown);
-        Assert.Contains("Time: 4:60", shown);
+        Assert.Contains("Time: 5:0", shown);
         Assert.DoesNotContain("music: CityMusic", shown);
         shown = game.Run("click OK", "wait 2", "look");
         Assert.Contains("Time: 4:58", shown);

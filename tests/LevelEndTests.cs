@@ -4,7 +4,7 @@ using Xunit;
 
 public class LevelEndTests
 {
-    // Job 17: at the exact target the passed panel comes 2.5 s later with its figures; cash is saved once and the next level unlocks.
+    // Job 17: at the exact target the passed panel comes 2.5 s later with its figures; cash is saved once, the next level unlocks, and the timer no longer fails it.
     [Fact]
     public void LevelOnePassedAfterThreeKills()
     {
@@ -15,7 +15,7 @@ public class LevelEndTests
         Assert.Contains("Cash: $ 90", shown);
         Assert.DoesNotContain("PassedPanel", shown.Substring(0, shown.IndexOf("> wait 0.2")));
         Assert.Contains("PassedPanel\n    Kills: 3\n    Reward: $ 90\n    Damage: $ 0\n    Score: $ 190\n    TotalCash: $ 290", shown.Replace("\r", ""));
-        game.Run("wait 3");
+        Assert.DoesNotContain("FailedPanel", game.Run("wait 300", "look"));
         Assert.Equal(new[] { "290", "2" }, new[] { Play.Pref("TotalCash"), Play.Pref("LevelNo") });
     }
 

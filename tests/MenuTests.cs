@@ -16,6 +16,11 @@ public class MenuTests
         Assert.Contains("objects: AdsManager, Player", later);
         Assert.Single(Engine.Objects, o => o.GetComponent<AdsManager>() != null);
         Assert.DoesNotContain("AdMob started", later);
+        AdsManager first = AdsManager.Instance;
+        later = game.Do(() => Engine.LoadScene(0)) + game.Run("wait 2.1");
+        Assert.Single(Engine.Objects, o => o.GetComponent<AdsManager>() != null);
+        Assert.Same(first, AdsManager.Instance);
+        Assert.DoesNotContain("AdMob started", later);
     }
 
     // Job 2: first launch writes the defaults once, and unlocked level buttons lose their locks.
