@@ -2,7 +2,7 @@ using Xunit;
 
 public class AdsTests
 {
-    // Job 28: the networks start (with Chartboost caching), banners hide and show, and each kind of show works.
+    // The networks start (with Chartboost caching), banners hide and show, and each kind of show works.
     [Fact]
     public void NetworksStartAndShow()
     {

@@ -7,7 +7,7 @@ public class CityTests
 {
     static int Health(string enemy) => GameObject.Find(enemy).GetComponent<EnemyAI3>().Health;
 
-    // Job 8: the level, spawn, description and timer are set; the game waits paused until OK; then music plays by the prefs.
+    // The level, spawn, description and timer are set; the game waits paused until OK; then music plays by the prefs.
     [Fact]
     public void LevelStartsPausedUntilOkThenMusicPlays()
     {
@@ -27,7 +27,7 @@ public class CityTests
         Assert.Equal(new[] { "0", "0" }, new[] { Play.Pref("Music"), Play.Pref("Sound") });
     }
 
-    // Job 9: the level-1 timed tutorial, the level-2 pick tip and the level-4 switch tip, each once.
+    // The level-1 timed tutorial, the level-2 pick tip and the level-4 switch tip, each once.
     [Fact]
     public void TutorialTipsShowOnce()
     {
@@ -48,7 +48,7 @@ public class CityTests
         Assert.DoesNotContain("TipPanel", game.Run("click OK", "click Pause", "click Restart", "wait 1.1", "look"));
     }
 
-    // Job 10: a strike meets an enemy only while attacking, costing it one health with the hit animation, sound and effect.
+    // A strike meets an enemy only while attacking, costing it one health with the hit animation, sound and effect.
     [Fact]
     public void KickAndPunchCostAnEnemyOneHealthOnlyWhileAttacking()
     {
@@ -64,7 +64,7 @@ public class CityTests
         Assert.Equal(1, Health("Enemy1"));
     }
 
-    // Job 11: enemies chase within range and hurt the player by 2 at most once in 1.5 s; at zero health an enemy dies.
+    // Enemies chase within range and hurt the player by 2 at most once in 1.5 s; at zero health an enemy dies.
     [Fact]
     public void EnemiesChaseHurtAndDie()
     {
@@ -89,7 +89,7 @@ public class CityTests
         Assert.False(enemy);
     }
 
-    // Job 12: the switch button swaps punch and bat, and one bat swing kills an enemy.
+    // The switch button swaps punch and bat, and one bat swing kills an enemy.
     [Fact]
     public void BatSwingKillsAtOnce()
     {
@@ -100,7 +100,7 @@ public class CityTests
         Assert.Contains("Punch [button]", game.Run("click Switch", "look"));
     }
 
-    // Job 13: pick up and throw a vehicle: it stops, comes to the hold point, flies, pays, explodes on a building and goes.
+    // Pick up and throw a vehicle: it stops, comes to the hold point, flies, pays, explodes on a building and goes.
     [Fact]
     public void PickUpAndThrowAVehicle()
     {
@@ -124,7 +124,7 @@ public class CityTests
         Assert.False(vehicle);
     }
 
-    // Job 14: vehicles drive back and forth with turning wheels, and stop while the player stands before them.
+    // Vehicles drive back and forth with turning wheels, and stop while the player stands before them.
     [Fact]
     public void VehiclesDriveAndStopBeforeThePlayer()
     {
@@ -144,7 +144,7 @@ public class CityTests
         Assert.Equal(before, vehicle.position);
     }
 
-    // Job 15: the landing leaves a crack, plays a sound and pushes the "AvoidingObject"s in range.
+    // The landing leaves a crack, plays a sound and pushes the "AvoidingObject"s in range.
     [Fact]
     public void JumpLandingCracksAndPushes()
     {
@@ -157,7 +157,7 @@ public class CityTests
         Assert.NotEqual(box, GameObject.Find("Box1").transform.position);
     }
 
-    // Job 16: taking money shows the cash panel for a second and sets the cash to kills×30 + damage×150.
+    // Taking money shows the cash panel for a second and sets the cash to kills×30 + damage×150.
     [Fact]
     public void MoneyShowsTheCash()
     {

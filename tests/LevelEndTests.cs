@@ -4,7 +4,7 @@ using Xunit;
 
 public class LevelEndTests
 {
-    // Job 17: at the exact target the passed panel comes 2.5 s later with its figures; cash is saved once, the next level unlocks, and the timer no longer fails it.
+    // At the exact target the passed panel comes 2.5 s later with its figures; cash is saved once, the next level unlocks, and the timer no longer fails it.
     [Fact]
     public void LevelOnePassedAfterThreeKills()
     {
@@ -72,7 +72,7 @@ public class LevelEndTests
         Assert.Equal("true", Play.Pref("GameLevelComplete"));
     }
 
-    // Job 18: when time runs out the failed panel comes 1.5 s later with its figures, cash grows by 20 once, and time stops.
+    // When time runs out the failed panel comes 1.5 s later with its figures, cash grows by 20 once, and time stops.
     [Fact]
     public void TimeRunningOutFailsTheLevel()
     {
@@ -85,7 +85,7 @@ public class LevelEndTests
         Assert.Equal("120", Play.Pref("TotalCash"));
     }
 
-    // Job 18: at zero health the player dies once and the level fails.
+    // At zero health the player dies once and the level fails.
     [Fact]
     public void ZeroHealthKillsThePlayerAndFailsTheLevel()
     {
@@ -97,7 +97,7 @@ public class LevelEndTests
         Assert.True(GameObject.Find("Player").GetComponent<Rigidbody>().isKinematic);
     }
 
-    // Job 19: pause stops time and hides the map, resume goes on, restart and main menu load after 1 s.
+    // Pause stops time and hides the map, resume goes on, restart and main menu load after 1 s.
     [Fact]
     public void PauseResumeRestartAndMainMenu()
     {
@@ -106,7 +106,7 @@ public class LevelEndTests
         Assert.Contains("scene: City (paused)", shown);
         Assert.Contains("Time: 4:55", shown);
         Assert.DoesNotContain("Map", shown);
-        // Job 31: the pause panel's Rate opens the store and leaves RateUS as it was.
+        // The pause panel's Rate opens the store and leaves RateUS as it was.
         Assert.Contains("[url] https://play.google.com/store/apps/details?id=com.example.brawlergame", game.Run("click Rate"));
         Assert.Equal("0", Play.Pref("RateUS"));
         shown = game.Run("click Resume", "wait 1", "look");
@@ -117,7 +117,7 @@ public class LevelEndTests
         Assert.Contains("[scene] MainMenu", game.Run("click OK", "click Pause", "click MainMenu", "wait 1"));
     }
 
-    // Job 29: hit, money, crack and explosion effects remove themselves 1.5 s after they appear.
+    // Hit, money, crack and explosion effects remove themselves 1.5 s after they appear.
     [Fact]
     public void EffectsRemoveThemselves()
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 public class MenuTests
 {
-    // Job 1: after 2 s the main menu loads, and the ads manager starts once and is kept.
+    // After 2 s the main menu loads, and the ads manager starts once and is kept.
     [Fact]
     public void SplashLoadsTheMainMenuAndKeepsOneAdsManager()
     {
@@ -23,7 +23,7 @@ public class MenuTests
         Assert.DoesNotContain("AdMob started", later);
     }
 
-    // Job 2: first launch writes the defaults once, and unlocked level buttons lose their locks.
+    // First launch writes the defaults once, and unlocked level buttons lose their locks.
     [Fact]
     public void FirstLaunchWritesDefaultsOnceAndUnlocksLevelOne()
     {
@@ -39,7 +39,7 @@ public class MenuTests
         Assert.True(GameObject.Find("Level4").transform.Find("LockImage").gameObject.activeSelf);
     }
 
-    // Job 3: the toggles follow the saved prefs; the buttons store them and set the volumes.
+    // The toggles follow the saved prefs; the buttons store them and set the volumes.
     [Fact]
     public void MainMenuSoundAndMusicTogglesFollowAndStoreThePrefs()
     {
@@ -56,7 +56,7 @@ public class MenuTests
         Assert.Equal(new[] { "1", "0" }, new[] { Play.Pref("Music"), Play.Pref("Sound") });
     }
 
-    // Job 4: a level button starts that level after 1 s with the loading bar; Next comes back to level selection.
+    // A level button starts that level after 1 s with the loading bar; Next comes back to level selection.
     [Fact]
     public void LevelButtonLoadsTheLevelAndNextReturnsToLevelSelection()
     {
@@ -74,7 +74,7 @@ public class MenuTests
         Assert.Contains("LevelScroll = 0.33", shown);
     }
 
-    // Job 5: the first street-fight visit opens the tutorial, later ones the street menu.
+    // The first street-fight visit opens the tutorial, later ones the street menu.
     [Fact]
     public void StreetModeOpensTheTutorialFirstAndTheStreetMenuAfter()
     {
@@ -82,7 +82,7 @@ public class MenuTests
         Assert.Contains("[scene] StreetMenu", new Play(("LevelNo", 1), ("2ndModeTut", 1)).Run("wait 2.1", "click Play", "click Street", "wait 1.1"));
     }
 
-    // Job 6: Back shows an ad and the quit dialog; No closes it and Yes quits.
+    // Back shows an ad and the quit dialog; No closes it and Yes quits.
     [Fact]
     public void BackShowsAnAdAndTheQuitDialog()
     {
@@ -95,7 +95,7 @@ public class MenuTests
         Assert.True(Engine.QuitRequested);
     }
 
-    // Job 7: links open their URLs, the ad buttons show ads, and the remove-ads button follows RemoveAds.
+    // Links open their URLs, the ad buttons show ads, and the remove-ads button follows RemoveAds.
     [Fact]
     public void LinksAdsAndRemoveAdsButton()
     {

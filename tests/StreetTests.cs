@@ -8,7 +8,7 @@ public class StreetTests
 
     static string[] Missions => new[] { "wait 2.1", "click Play", "click Street", "wait 1.1", "click Next", "wait 0.1" };
 
-    // Job 20: the banner shows; the sound and music saved by the main menu apply, and the street menu's own choices are stored.
+    // The banner shows; the sound and music saved by the main menu apply, and the street menu's own choices are stored.
     [Fact]
     public void StreetMenuAppliesAndStoresSoundAndMusic()
     {
@@ -25,7 +25,7 @@ public class StreetTests
         Assert.Contains("[scene] CharacterSelection", game.Run("click Street", "wait 1.1", "click TapToStart", "wait 1"));
     }
 
-    // Job 30: the street menu's rate and more-games links, its two ad buttons and quit.
+    // The street menu's rate and more-games links, its two ad buttons and quit.
     [Fact]
     public void StreetMenuLinksAdsAndQuit()
     {
@@ -38,7 +38,7 @@ public class StreetTests
         Assert.Contains("[quit]", shown);
     }
 
-    // Job 21: the steps advance on the joystick, crate, barrel, two buttons and weapon; Start saves the tutorial as done.
+    // The steps advance on the joystick, crate, barrel, two buttons and weapon; Start saves the tutorial as done.
     [Fact]
     public void TutorialStepsThroughToMissionSelection()
     {
@@ -61,7 +61,7 @@ public class StreetTests
         Assert.Equal(new[] { "1", "1" }, new[] { Play.Pref("2ndModeTut"), Play.Pref("Tutorial") });
     }
 
-    // Job 22: locks follow UnlockedMission; a mission stores Level and loads Game through the loading screen; Back returns to the mode panel.
+    // Locks follow UnlockedMission; a mission stores Level and loads Game through the loading screen; Back returns to the mode panel.
     [Fact]
     public void MissionSelectionLocksLoadsAndGoesBack()
     {
@@ -82,7 +82,7 @@ public class StreetTests
         Assert.Contains("ModePanel", shown);
     }
 
-    // Jobs 23, 24 and 27: the chosen level shows; completing the highest mission unlocks the next, with the title colours, the sound
+    // The chosen level shows; completing the highest mission unlocks the next, with the title colours, the sound
     // and the rate panel until Rate; Restart replays the same level, and Next goes to mission selection.
     [Fact]
     public void LevelCompleteUnlocksRatesAndRestarts()
@@ -110,7 +110,7 @@ public class StreetTests
         Assert.Equal("3", Play.Pref("UnlockedMission"));
     }
 
-    // Job 25: showing the pause screen shows an ad and stops time; hiding it resumes; Restart and Main Menu load.
+    // Showing the pause screen shows an ad and stops time; hiding it resumes; Restart and Main Menu load.
     [Fact]
     public void PauseScreenStopsAndResumesTime()
     {
@@ -125,7 +125,7 @@ public class StreetTests
         Assert.Contains("[scene] MainMenu", game.Run("show Paused", "click MainMenu", "wait 0.5"));
     }
 
-    // Job 26: each showing is counted, an ad shows on even counts, and Back hides the screen.
+    // Each showing is counted, an ad shows on even counts, and Back hides the screen.
     [Fact]
     public void WaveCompleteCountsAndShowsAdsOnEvenCounts()
     {
