@@ -402,11 +402,7 @@ public class AdsManager : MonoBehaviour {
         if (Advertisement.IsReady())
         {
             ShowOptions options = new ShowOptions();
-            {
-                // The block around this line is a plain scope and not an object initializer; the
-                // callback is set by the assignment itself.
-                options.resultCallback = HandleShowResult;
-            };
+            options.resultCallback = HandleShowResult;
 
             Advertisement.Show(ZoneId, options);
 

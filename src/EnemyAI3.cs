@@ -116,7 +116,7 @@ public class EnemyAI3 : MonoBehaviour
             foreach (Rigidbody rb in ChildernRb)
             {
                 // Pushes every limb along the direction the player is facing.
-                rb.AddForce(Player.transform.forward * 50,ForceMode.Impulse);
+                rb.AddForce(Player.forward * 50,ForceMode.Impulse);
             }
             // The money spawns at the player's MoneyLocation child, not at the enemy.
             Instantiate(Money, Player.Find("MoneyLocation").position, Quaternion.identity);

@@ -89,19 +89,19 @@ public class PlayerMovement3 : MonoBehaviour {
         if (IsCrack == true)
         {
             CrackEffectThings = Physics.OverlapSphere(CrackEffectLocation.transform.position, CrackRange);         
-            foreach (Collider enemy in CrackEffectThings)
+            foreach (Collider thing in CrackEffectThings)
             {               
-                if(enemy.gameObject.tag == "AvoidingObject")
+                if(thing.gameObject.tag == "AvoidingObject")
                 {
                      // Objects without a Rigidbody get one added so the landing blast can push
                      // them.
-                     if(enemy.gameObject.GetComponent<Rigidbody>() == null)
+                     if(thing.gameObject.GetComponent<Rigidbody>() == null)
                     {
-                        enemy.gameObject.AddComponent<Rigidbody>().AddForce(transform.forward * Jumpforce);
+                        thing.gameObject.AddComponent<Rigidbody>().AddForce(transform.forward * Jumpforce);
                     }
                     else
                     {
-                        enemy.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * Jumpforce);
+                        thing.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * Jumpforce);
                     }                    
                 }
             }
@@ -325,14 +325,14 @@ public class PlayerMovement3 : MonoBehaviour {
         {
             GameManager.PickUpButtonCheck = false;
         }
-        foreach (Collider enemy in Enemies)
+        foreach (Collider nearby in Enemies)
         {
            
-            if (enemy.gameObject.tag == "PickUpObject")
+            if (nearby.gameObject.tag == "PickUpObject")
             {
                 GameManager.PickUpButtonCheck = true;
                 // The last "PickUpObject" found wins when several are in range.
-                tempenemy = enemy.gameObject;
+                tempenemy = nearby.gameObject;
             }
         }
         if (ObjectMove == true)

@@ -12,7 +12,7 @@ public class SceneManager : MonoBehaviour
     public Transform P1Point, P2Point, P3Point, P4Point, P5Point, P6Point, P7Point, P8Point, P9Point, P10Point, P11Point, P12Point,
         P13Point, P14Point, P15Point;
     public GameObject player;
-    public UnityEngine.UI.Text LevelDescriptionText,TutrialText;
+    public Text LevelDescriptionText,TutrialText;
     /// <summary>
     /// Static, so these survive across scene loads; Start resets TotalCash but not TotalEnemies,
     /// which each level branch sets instead.
